@@ -766,7 +766,7 @@ public class CubeComputer : MonoBehaviour
 
         if (alpha == "R")
         {
-            xIndex = cubesize + 1 - ((index - 1) % cubesize + 1);
+            xIndex = (index - 1) % cubesize + 1;
         }
         else if (alpha == "U")
         {

@@ -13,8 +13,9 @@ public class CubeFactory : MonoBehaviour
     /// </summary>
     public static List<string> NewBeeGuideCubeFactory = new List<string>() { "C2", "B1", "E4"};
     /// <summary>
-    /// Static, so it outlives this instance; a second Start (scene reload) calls Add with names
-    /// already present and throws. Prototype names must be unique for the same reason.
+    /// Static, so it outlives this instance; a second Start (scene reload) replaces the entries
+    /// with the new scene's prototypes. Prototype names must be unique, or a later one replaces
+    /// an earlier one.
     /// </summary>
     private static Dictionary<string, GameObject> boKeys = new Dictionary<string, GameObject> ();
 
@@ -32,7 +33,7 @@ public class CubeFactory : MonoBehaviour
         updates.Add (update3);
 
         foreach (Transform child in warehouse.transform)  {
-            boKeys.Add(child.gameObject.name, child.gameObject);
+            boKeys[child.gameObject.name] = child.gameObject;
         }
 
         NotificationCenter.DefaultCenter ().AddObserver (this, "GenerateNext");
