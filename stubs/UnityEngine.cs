@@ -224,6 +224,8 @@ namespace UnityEngine
         private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
         public void SetFloat(string name, float value) => floats[name] = value;
+
+        public float GetFloat(string name) => floats[name];
     }
 
     public class MeshRenderer : Component

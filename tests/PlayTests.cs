@@ -35,6 +35,8 @@ public class PlayTests : GameTest
         PlayerPrefs.SetString("Update0", "G2");
         PlayerPrefs.SetString("Update2", "A1");
 
+        // Loaded twice, as on a return to the scene; the second load must fill the slots again.
+        Load("Main");
         Load("Main");
 
         Assert.Equal("Green", Cell("R5").GetChild(0).GetComponent<MeshRenderer>().material.name);
@@ -80,8 +82,10 @@ public class PlayTests : GameTest
         Assert.Equal(22, GlobalParameter.Score);
         Assert.Equal("22", Text("HighestScore"));
         Assert.Equal(1, Count("sound: ClearSound"));
-        Assert.NotNull(GameObject.Find("RingRay(Clone)"));
-        Run("wait 0.5");
+        Material ring = GameObject.Find("RingRay(Clone)").GetComponent<MeshRenderer>().material;
+        Run("wait 0.1");
+        Assert.True(ring.GetFloat("Transparent") < 1);
+        Run("wait 0.4");
         Assert.Null(GameObject.Find("RingRay(Clone)"));
     }
 
@@ -161,15 +165,17 @@ public class PlayTests : GameTest
     {
         Load("Main");
         PointerProbe probe = GameObject.Find("Update3").AddComponent<PointerProbe>();
+        PointerProbe next = GameObject.Find("Update2").AddComponent<PointerProbe>();
 
         Run("look Update3");
         GameObject reticle = GameObject.Find("Reticle");
         Assert.Equal(2f, reticle.transform.position.x);
         Assert.Equal(-4f, reticle.transform.position.y);
 
-        Run("press", "look Update3", "release", "look");
+        Run("press", "look Update3", "release", "look Update2", "look");
 
         Assert.Equal(new[] { "enter", "down", "drag", "up", "click", "exit" }, probe.events);
+        Assert.Equal(new[] { "enter", "exit" }, next.events);
         Assert.False(reticle.activeSelf);
     }
 

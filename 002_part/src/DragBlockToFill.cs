@@ -78,6 +78,8 @@ public class DragBlockToFill : MonoBehaviour
                 orignalPos = target.transform.localPosition;
                 orignalScale = target.transform.localScale;
                 orignalRotation = target.transform.localRotation;
+                StartPosition = transform.position;
+                orignalworldPos = target.transform.position;
                 shape = BlockDict.getBlockArray(target.name);
 
                 for (int j = 1; j <= shape.Length; j++)
@@ -234,8 +236,7 @@ public class DragBlockToFill : MonoBehaviour
                 {
                     Cave = null;
                     // Off the cube, the shape stays at its starting distance along the ray, so it
-                    // follows the pointer at constant depth. StartPosition is set only for slot
-                    // pickups; on a direct block hit it keeps its earlier value.
+                    // follows the pointer at constant depth.
                     float length = (orignalworldPos - StartPosition).magnitude;
                     Ray followRay = new Ray(transform.position, transform.forward);
                     followRay.origin = transform.position;

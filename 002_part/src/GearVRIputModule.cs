@@ -51,11 +51,15 @@ public class GearVRIputModule : BaseInputModule
 
 
         //射线不点击  
-        if (preHoved == null && curHoved != null)
+        if (curHoved != null && curHoved != preHoved)
         {
-            // The branches are exclusive, so only one event goes out per frame. Enter fires only
-            // when the ray moves from nothing onto an object. Moving straight from one object to
-            // another sends neither exit nor enter.
+            // The branches are exclusive, so a press in this frame is not delivered. Enter fires
+            // when the ray moves onto an object; moving straight from one object to another
+            // first sends exit to the old one.
+            if (preHoved != null && preHoved.GetComponent<IPointerExitHandler>() != null)
+            {
+                preHoved.GetComponent<IPointerExitHandler>().OnPointerExit(null);
+            }
             if (curHoved.GetComponent<IPointerEnterHandler>() != null)
             {
                 curHoved.GetComponent<IPointerEnterHandler>().OnPointerEnter(null);

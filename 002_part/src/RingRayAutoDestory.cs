@@ -18,9 +18,10 @@ public class RingRayAutoDestory : MonoBehaviour
 		localtime += Time.deltaTime;
 
 		localtime2 += Time.deltaTime;
-		if (localtime2 > 0.05f - Time.deltaTime && localtime2 <= 0.05f - Time.deltaTime)
+		if (localtime2 > 0.05f - Time.deltaTime)
 		{
 			localtime2 = 0;
+			i++;
 			GetComponent<MeshRenderer>().material.SetFloat("Transparent", 1f - i * 0.25f);
 		}
 		// The ring removes itself once more than 0.4 seconds of frame time have passed.
