@@ -121,35 +121,35 @@ public class CubeComputer : MonoBehaviour
                 return; 
             }
 
-            Transform beeT = NewBeeGuide.transform.GetChild(i);
+            Transform guideCell = NewBeeGuide.transform.GetChild(i);
 
             // A guide cell holding exactly one child names the template to copy into the matching
             // cube cell.
             if (t.gameObject.tag == "BlockCave" && 
-                beeT.gameObject.tag == "BlockCave" && beeT.childCount == 1)
+                guideCell.gameObject.tag == "BlockCave" && guideCell.childCount == 1)
             { 
                 //生成block
-                string name = beeT.GetChild(0).name;
+                string name = guideCell.GetChild(0).name;
 
                 GameObject go = Cube.transform.FindChild(name).gameObject;
 
-                GameObject gGo = Instantiate(go, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject piece = Instantiate(go, Vector3.zero, Quaternion.identity) as GameObject;
 
-                gGo.transform.SetParent(t);
+                piece.transform.SetParent(t);
 
-                gGo.transform.localPosition = Vector3.zero;
+                piece.transform.localPosition = Vector3.zero;
 
                 // At 0.92 the piece is a little smaller than its cell, which leaves a visible gap
                 // between neighbouring pieces.
-                gGo.transform.localScale = new Vector3(0.92f, 0.92f, 0.92f);
+                piece.transform.localScale = new Vector3(0.92f, 0.92f, 0.92f);
 
-                gGo.transform.localRotation = Quaternion.Euler(0, 0, 0);
+                piece.transform.localRotation = Quaternion.Euler(0, 0, 0);
 
                 // The tag is changed so the copy counts as a placed piece in the clear and
                 // game-over checks, unlike the template.
-                gGo.gameObject.tag = "BlockPiece";
+                piece.tag = "BlockPiece";
 
-                gGo.SetActive(true);
+                piece.SetActive(true);
 
             }
 
@@ -187,19 +187,19 @@ public class CubeComputer : MonoBehaviour
 
                 GameObject go = Cube.transform.FindChild(name).gameObject;
 
-                GameObject gGo = Instantiate(go, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject piece = Instantiate(go, Vector3.zero, Quaternion.identity) as GameObject;
 
-                gGo.transform.SetParent(t);
+                piece.transform.SetParent(t);
 
-                gGo.transform.localPosition = Vector3.zero;
+                piece.transform.localPosition = Vector3.zero;
 
-                gGo.transform.localScale = new Vector3(0.92f, 0.92f, 0.92f);
+                piece.transform.localScale = new Vector3(0.92f, 0.92f, 0.92f);
 
-                gGo.transform.localRotation = Quaternion.Euler(0, 0, 0);
+                piece.transform.localRotation = Quaternion.Euler(0, 0, 0);
 
-                gGo.gameObject.tag = "BlockPiece";
+                piece.tag = "BlockPiece";
 
-                gGo.SetActive(true);
+                piece.SetActive(true);
 
             }
         }
@@ -215,8 +215,6 @@ public class CubeComputer : MonoBehaviour
     /// </summary>
     void DragBlockFinish(Notification notification)
     {
-        float clearIndex = 0;
-
         if (notification.data == null)
         {
             Debug.Log("And the data object was null!");
@@ -225,13 +223,11 @@ public class CubeComputer : MonoBehaviour
 
         // The pattern checks add the pieces to remove to this shared list, so it must be emptied
         // before each drop.
-        Clearlist.Clear();
+        piecesToClear.Clear();
         
         List<string> dataList = (List<string>)notification.data;
 
-        int score = 0;
-
-        List<string> ClearAlpha = new List<string>();
+        List<string> clearedRings = new List<string>();
         
         for (int i = 0; i < dataList.Count; i++)
         {
@@ -241,15 +237,13 @@ public class CubeComputer : MonoBehaviour
             {
                 // One drop can complete the same ring from several of its cells. The ring is
                 // recorded only once so it gets one effect and one point.
-                if (!ClearAlpha.Contains(item))
+                if (!clearedRings.Contains(item))
                 {
-                    ClearAlpha.Add(item);
+                    clearedRings.Add(item);
 
                     string alpha = item.Substring(0, 1);
 
                     int index = System.Convert.ToInt32(item.Substring(1, item.Length-1));
-
-                    clearIndex = index;
 
                     GameObject newRing = Instantiate(RingRay, Vector3.zero, Quaternion.identity) as GameObject;
                     GameObject newClearEffect = Instantiate(ClearEffect, new Vector3(0.19f, 4.9f, 3.081f), Quaternion.identity) as GameObject;
@@ -286,18 +280,18 @@ public class CubeComputer : MonoBehaviour
 
         // Pieces are destroyed only after every cell has been checked. Removing them earlier would
         // make rings that share pieces look incomplete.
-        for (int i = 0; i < Clearlist.Count; i++)
+        for (int i = 0; i < piecesToClear.Count; i++)
         {
-            Destroy(Clearlist[i]);
+            Destroy(piecesToClear[i]);
         }
 
         // Takes one point away, and the cleared ring count is added after it.
         GlobalParameter.AddScore(-1);
 
-        score = ClearAlpha.Count;
-        GlobalParameter.AddScore(score);
+        int ringCount = clearedRings.Count;
+        GlobalParameter.AddScore(ringCount);
 
-        if (score > 0)
+        if (ringCount > 0)
         {
             AudioCenter.Instance.playSoundOnOBJ(Cube, "ClearSound", 1);
         }
@@ -318,14 +312,14 @@ public class CubeComputer : MonoBehaviour
             return;
         }
 
-        string[] nextBlockName = (string[])notification.data;
+        string[] nextBlockNames = (string[])notification.data;
 
         bool isGameOver = true;
 
-        for (int k = 0; k < nextBlockName.Length; k++)
+        for (int k = 0; k < nextBlockNames.Length; k++)
         { 
             
-            int[] bArray = BlockDict.getBlockArray(nextBlockName[k]);
+            int[] shape = BlockDict.getBlockArray(nextBlockNames[k]);
 
             for (int i = 0; i < Faces.Length; i++)
             {
@@ -333,61 +327,59 @@ public class CubeComputer : MonoBehaviour
 
                 if (alpha == "U" || alpha == "D") continue;
 
-                for (int j = 1; j <= cubesize*cubesize; j++)
+                for (int index = 1; index <= cubesize*cubesize; index++)
                 {
-                    int index = j;
+                    bool fits = true;
 
-                    bool ret = true;
-
-                    for (int x = 1; x <= bArray.Length; x++)
+                    for (int x = 1; x <= shape.Length; x++)
                     {
-                        // Splits an offset into a column step and a row step. For 106 that is 6
+                        // Splits an offset into a cell step and a row step. For 106 that is 6
                         // and 1, and for -107 it is -7 and -1.
-                        int transform = bArray[x-1]%100;
+                        int cellStep = shape[x-1]%100;
 
-                        int gap = bArray[x-1] / 100;
+                        int rowStep = shape[x-1] / 100;
 
-                        int newIndex = index + transform;
+                        int newIndex = index + cellStep;
 
-                        int startIndex = (index-1) / cubesize + 1;
+                        int row = (index-1) / cubesize + 1;
 
-                        int nextIndex = (newIndex-1) / cubesize + 1;
+                        int nextRow = (newIndex-1) / cubesize + 1;
 
-                        bool skip = false;
+                        bool onRow = false;
                         // The target must sit on the anchor's row plus the row step. This rejects
                         // shapes that would wrap onto the next row, such as a -1 offset taken from
                         // the first column.
-                        if (nextIndex == startIndex + gap)
+                        if (nextRow == row + rowStep)
                         {
-                            skip = true;
+                            onRow = true;
                         }
                         else
                         {
-                            skip = false;
+                            onRow = false;
                         }
 
                         if (newIndex >= 1 &&
                            newIndex <= cubesize * cubesize &&
-                           skip
+                           onRow
                           )
                         {
                             foreach (Transform t in Cube.transform.FindChild(alpha + newIndex))
                             {
                                 if (t.gameObject.tag == "BlockPiece")
                                 { 
-                                    ret = false;
-                                    x =  1 + bArray.Length ;//break
+                                    fits = false;
+                                    x =  1 + shape.Length ;//break
                                 }
                             }
                         }
                         else
                         {
-                            ret = false;
-                            x =  1 + bArray.Length ;//break
+                            fits = false;
+                            x =  1 + shape.Length ;//break
                         }
                     }
 
-                    if (ret)
+                    if (fits)
                     { 
                         //一个正方向有一处能放 就不结束
                         isGameOver = false;
@@ -396,8 +388,8 @@ public class CubeComputer : MonoBehaviour
                         // Setting every loop counter past its end works as a break out of all
                         // nested loops.
                         i = Faces.Length;
-                        j = 1+cubesize*cubesize;
-                        k = nextBlockName.Length;
+                        index = 1+cubesize*cubesize;
+                        k = nextBlockNames.Length;
                     }
                 }
             }
@@ -462,7 +454,7 @@ public class CubeComputer : MonoBehaviour
     /// Pieces found by the ComputerPattern*2 methods, waiting to be destroyed by DragBlockFinish.
     /// Shared pieces are only added once.
     /// </summary>
-    List<GameObject> Clearlist = new List<GameObject>();
+    List<GameObject> piecesToClear = new List<GameObject>();
 
     //类型A 
     private static string[] patternA = { "F", "L", "B", "R" };
@@ -554,8 +546,8 @@ public class CubeComputer : MonoBehaviour
             {
                 // Two crossing rings share pieces, and the Contains check stops a piece from being
                 // destroyed twice.
-                if(!this.Clearlist.Contains(Clearlist[j]))
-                    this.Clearlist.Add(Clearlist[j]);
+                if (!piecesToClear.Contains(Clearlist[j]))
+                    piecesToClear.Add(Clearlist[j]);
             }
 
             Clearlist.Clear();
@@ -667,8 +659,8 @@ public class CubeComputer : MonoBehaviour
             //Destroy 也许会重复
             for (int j = 0; j < Clearlist.Count; j++)
             {
-                if (!this.Clearlist.Contains(Clearlist[j]))
-                    this.Clearlist.Add(Clearlist[j]);
+                if (!piecesToClear.Contains(Clearlist[j]))
+                    piecesToClear.Add(Clearlist[j]);
             }
             
             Clearlist.Clear();
@@ -778,7 +770,7 @@ public class CubeComputer : MonoBehaviour
         }
         else if (alpha == "D")
         {
-            xIndex = (index - 1) / cubesize + 1;;
+            xIndex = (index - 1) / cubesize + 1;
         }
 
 
@@ -836,8 +828,8 @@ public class CubeComputer : MonoBehaviour
             //Destroy 也许会重复
             for (int j = 0; j < Clearlist.Count; j++)
             {
-                if (!this.Clearlist.Contains(Clearlist[j]))
-                    this.Clearlist.Add(Clearlist[j]);
+                if (!piecesToClear.Contains(Clearlist[j]))
+                    piecesToClear.Add(Clearlist[j]);
             }
 
             Clearlist.Clear();

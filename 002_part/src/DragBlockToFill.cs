@@ -36,7 +36,6 @@ public class DragBlockToFill : MonoBehaviour
         // Rays are cast from this object's position along its forward axis, not from the mouse
         // position, so this object is expected to follow the pointer.
         if ((!dragging) && Input.GetMouseButtonDown ( 0)) {
-            Vector3 pos = transform.position;
             dragging = true;
             RaycastHit hit;
             int mask = 1 << LayerMask.NameToLayer("Block");
@@ -47,9 +46,9 @@ public class DragBlockToFill : MonoBehaviour
             if(Physics.Raycast(ray, out hit, 200000f, maskUpdateZone))
             {
                 isDrag = true;
-                GameObject updatePice = hit.transform.gameObject;
-                if (updatePice.transform.childCount > 0) {
-                    target = updatePice.transform.GetChild(0).gameObject;
+                GameObject updateZone = hit.transform.gameObject;
+                if (updateZone.transform.childCount > 0) {
+                    target = updateZone.transform.GetChild(0).gameObject;
                     oParent = target.transform.parent.gameObject;
                     orignalPos = target.transform.localPosition;
                     orignalScale = target.transform.localScale;
@@ -97,7 +96,6 @@ public class DragBlockToFill : MonoBehaviour
         if (Input.GetMouseButtonUp (0)) {
             isDrag = false;
             dragging = false;
-            Vector3 pos = transform.position;
             // Release with no hovered cell, or a failed fit, puts the shape back in its slot with
             // its saved transform.
             if (target != null && shape != null) {
@@ -111,41 +109,42 @@ public class DragBlockToFill : MonoBehaviour
                     Cave = null;
                     shape = null;
             } else {
-                List<string> reSet = new List<string>();
+                List<string> cells = new List<string>();
                 var caveName = Cave.name;
                 // Cave names split into one face letter and a cell number, e.g. "C14" gives "C"
                 // and 14. A name with a non-numeric tail makes Convert.ToInt32 throw.
                 var character = caveName.Substring(0, 1);
                 var number = Convert.ToInt32(caveName.Substring(1, caveName.Length - 1));
-                bool boo = true;
+                bool fits = true;
 
                 for (int j = 1; j <= shape.Length; j++) {
                     // Each shape code holds a row delta in the hundreds and a linear cell delta
-                    // below, e.g. 107 gives sp 1, yu 7. From cell 14 (row 3), next is 21, row 4 =
-                    // 3 + 1, so it fits; this row check rejects shapes that wrap past a face edge.
-                    int yu = (shape[j - 1] % 100);
-                    int sp = (shape[j - 1] / 100);
-                    int next = yu + number;
-                    int a = (number - 1) / 6 + 1;
-                    int b = (next - 1) / 6 + 1;
-                    bool copy = false;
-                    if ((b) == (a + sp)) {
-                        copy = true;
+                    // below, e.g. 107 gives rowStep 1, cellStep 7. From cell 14 (row 3), next is
+                    // 21, row 4 = 3 + 1, so it fits; this row check rejects shapes that wrap past
+                    // a face edge.
+                    int cellStep = (shape[j - 1] % 100);
+                    int rowStep = (shape[j - 1] / 100);
+                    int next = cellStep + number;
+                    int row = (number - 1) / 6 + 1;
+                    int nextRow = (next - 1) / 6 + 1;
+                    bool onRow = false;
+                    if ((nextRow) == (row + rowStep)) {
+                        onRow = true;
                     } else {
-                        copy = false;
+                        onRow = false;
                     }
                     // Every cell must stay within 1..36 on the same face and hold no "BlockPiece";
                     // a single failure rejects the whole drop.
-                    if (next >= 1 && next <= 36 && copy) {
-                        reSet.Add(character + next);
+                    if (next >= 1 && next <= 36 && onRow) {
+                        cells.Add(character + next);
                         foreach (Transform child in Cube.transform.FindChild(character + next)) {
                             if (child.gameObject.tag == "BlockPiece") {
-                                boo = false;
+                                fits = false;
                                 j = shape.Length + 1;
                             }
                         }
                     } else {
-                        boo = false;
+                        fits = false;
                         j = shape.Length + 1;
 
                     }
@@ -153,10 +152,10 @@ public class DragBlockToFill : MonoBehaviour
 
                 // Each piece is reparented into its target cell and retagged "BlockPiece", which
                 // makes later fit checks treat that cell as taken.
-                if (boo) {
+                if (fits) {
                     for (int j = 1; j <= shape.Length; j++) {
-                        int yu = (shape[j - 1] % 100);
-                        int next = yu + number;
+                        int cellStep = (shape[j - 1] % 100);
+                        int next = cellStep + number;
                         GameObject piece = target.transform.FindChild(string.Empty + j).gameObject;
                         GameObject cave = Cube.transform.FindChild(character + next).gameObject;
                         piece.transform.SetParent(cave.transform);
@@ -172,7 +171,7 @@ public class DragBlockToFill : MonoBehaviour
                     GameObject.Destroy(target);
                     target = null;
 
-                    NotificationCenter.DefaultCenter().PostNotification(new Notification(this, "DragBlockFinish", (object)reSet));
+                    NotificationCenter.DefaultCenter().PostNotification(new Notification(this, "DragBlockFinish", cells));
                     AudioCenter.Instance.playSound("PutOnSound");
                 } else {
                     target.transform.SetParent(oParent.transform);
@@ -193,7 +192,6 @@ public class DragBlockToFill : MonoBehaviour
         }
 
         if(dragging && Input.GetMouseButton (0)) {
-            Vector3 pos = transform.position;
             if (target != null) {
                 RaycastHit hit;
                 int mask = 1 << LayerMask.NameToLayer("BlockCave");
@@ -209,17 +207,17 @@ public class DragBlockToFill : MonoBehaviour
                     target.transform.localScale = Vector3.one;
                     target.transform.localRotation = Quaternion.Euler(0.0f, 180.0f, 0.0f);
 
-                    List<string> reSet = new List<string>();
+                    List<string> cells = new List<string>();
                     var caveName = Cave.name;
                     var character = caveName.Substring(0, 1);
                     var number = Convert.ToInt32(caveName.Substring(1, caveName.Length - 1));
-                    // This loop only computes reSet during hover and skips the row-wrap test used
+                    // This loop only computes cells during hover and skips the row-wrap test used
                     // on release; its result isn't used further here.
                     for (int j = 1; j <= shape.Length; j++) {
-                        int yu = (shape[j - 1] % 100);
-                        int next = yu + number;
+                        int cellStep = (shape[j - 1] % 100);
+                        int next = cellStep + number;
                         if (next >= 1 && next <= 36) {
-                            reSet.Add(character + next);
+                            cells.Add(character + next);
                             foreach (Transform child in Cube.transform.FindChild(character + next)) {
                                 if (child.gameObject.tag == "BlockPiece") {
                                     j = shape.Length + 1;
