@@ -17,7 +17,7 @@ public class CubeFactory : MonoBehaviour
     /// with the new scene's prototypes. Prototype names must be unique, or a later one replaces
     /// an earlier one.
     /// </summary>
-    private static Dictionary<string, GameObject> boKeys = new Dictionary<string, GameObject> ();
+    private static Dictionary<string, GameObject> blockPrototypes = new Dictionary<string, GameObject> ();
 
     private List<GameObject> updates = new List<GameObject> ();
 		// Use this for initialization
@@ -33,7 +33,7 @@ public class CubeFactory : MonoBehaviour
         updates.Add (update3);
 
         foreach (Transform child in warehouse.transform)  {
-            boKeys[child.gameObject.name] = child.gameObject;
+            blockPrototypes[child.gameObject.name] = child.gameObject;
         }
 
         NotificationCenter.DefaultCenter ().AddObserver (this, "GenerateNext");
@@ -89,7 +89,7 @@ public class CubeFactory : MonoBehaviour
                 string key = PlayerPrefs.GetString("Update" + i);
                 // Throws KeyNotFoundException if the saved name has no matching prototype in
                 // WareHouse.
-                GameObject blockOrigin = boKeys[key];
+                GameObject blockOrigin = blockPrototypes[key];
                 var block = Instantiate(blockOrigin, Vector3.zero, Quaternion.identity) as GameObject;
                 block.transform.SetParent(updates[i].transform);
                 block.transform.localPosition = Vector3.zero;
@@ -98,7 +98,7 @@ public class CubeFactory : MonoBehaviour
                 block.transform.localScale = new Vector3(0.55f, 0.55f, 0.55f);
                 block.transform.localRotation = Quaternion.identity;
                 // The clone is renamed to the bare key (dropping Unity's "(Clone)" suffix) because
-                // Save, BlockDict.getBlockArray and boKeys all look shapes up by this name.
+                // Save, BlockDict.getBlockArray and blockPrototypes all look shapes up by this name.
                 block.name = key;
                 block.SetActive(true);
 
@@ -128,39 +128,39 @@ public class CubeFactory : MonoBehaviour
                 }
             }
             string bKey = BlockDict.RandomName();
-            GameObject blockOrigin2 = boKeys[bKey];
-            var block2 = Instantiate(blockOrigin2, Vector3.zero, Quaternion.identity) as GameObject;
-            block2.transform.SetParent(updates[i].transform);
-            block2.transform.localPosition = Vector3.zero;
-            block2.transform.localScale = new Vector3(0.55f, 0.55f, 0.55f);
-            block2.transform.localRotation = Quaternion.identity;
-            block2.name = bKey;
-            block2.SetActive(true);
+            GameObject blockOrigin = blockPrototypes[bKey];
+            var block = Instantiate(blockOrigin, Vector3.zero, Quaternion.identity) as GameObject;
+            block.transform.SetParent(updates[i].transform);
+            block.transform.localPosition = Vector3.zero;
+            block.transform.localScale = new Vector3(0.55f, 0.55f, 0.55f);
+            block.transform.localRotation = Quaternion.identity;
+            block.name = bKey;
+            block.SetActive(true);
 		}
     }
 
     void Guide (Notification notification) {
         for (int i = 0; i < updates.Count; i ++) {
             // Slot i always gets tutorial entry i, ignoring anything already in the slot.
-            string bkey2 = NewBeeGuideCubeFactory[i];
+            string bKey = NewBeeGuideCubeFactory[i];
 
-            GameObject blockOrigin22 = boKeys[bkey2];
-            var block22 = Instantiate(blockOrigin22, Vector3.zero, Quaternion.identity) as GameObject;
-            block22.transform.SetParent(updates[i].transform);
-            block22.transform.localPosition = Vector3.zero;
-            block22.transform.localScale = new Vector3(0.55f, 0.55f, 0.55f);
-            block22.transform.localRotation = Quaternion.identity;
-            block22.name = bkey2;
-            block22.SetActive(true);
+            GameObject blockOrigin = blockPrototypes[bKey];
+            var block = Instantiate(blockOrigin, Vector3.zero, Quaternion.identity) as GameObject;
+            block.transform.SetParent(updates[i].transform);
+            block.transform.localPosition = Vector3.zero;
+            block.transform.localScale = new Vector3(0.55f, 0.55f, 0.55f);
+            block.transform.localRotation = Quaternion.identity;
+            block.name = bKey;
+            block.SetActive(true);
             // Snapshot of slot names for the game-over check; an empty slot leaves a null entry.
             // Posted once per slot, so the check runs three times with partial snapshots.
-            string[] update = new string[updates.Count];
+            string[] nextBlockNames = new string[updates.Count];
             for (int j = 0; j < updates.Count; j ++) {
                 if (updates[j].transform.childCount > 0) {
-                    update[j] = updates[j].transform.GetChild(0).gameObject.name;
+                    nextBlockNames[j] = updates[j].transform.GetChild(0).gameObject.name;
                 }
             }
-            NotificationCenter.DefaultCenter ().PostNotification (new Notification (this, "CheckGameOver", (object)update));
+            NotificationCenter.DefaultCenter ().PostNotification (new Notification (this, "CheckGameOver", nextBlockNames));
         }
     }
 
@@ -181,7 +181,7 @@ public class CubeFactory : MonoBehaviour
             if (result) {
                 // Uses the level-aware picker, unlike UpdateBlockFactory's plain RandomName.
                 string bKey = BlockDict.RandomNameWithLevel();
-                GameObject blockOrigin = boKeys[bKey];
+                GameObject blockOrigin = blockPrototypes[bKey];
                 var block = Instantiate(blockOrigin, Vector3.zero, Quaternion.identity) as GameObject;
                 block.transform.SetParent(updates[i].transform);
                 block.transform.localPosition = Vector3.zero;
@@ -191,13 +191,13 @@ public class CubeFactory : MonoBehaviour
                 block.SetActive(true);
                 // Built after the new child is added so the check sees the current shape in this
                 // slot.
-                string[] update = new string[updates.Count];
+                string[] nextBlockNames = new string[updates.Count];
                 for (int j = 0; j < updates.Count; j ++) {
                     if (updates[j].transform.childCount > 0) {
-                        update[j] = updates[j].transform.GetChild(0).gameObject.name;
+                        nextBlockNames[j] = updates[j].transform.GetChild(0).gameObject.name;
                     }
                 }
-                NotificationCenter.DefaultCenter ().PostNotification (new Notification (this, "CheckGameOver", (object)update));
+                NotificationCenter.DefaultCenter ().PostNotification (new Notification (this, "CheckGameOver", nextBlockNames));
             }
 
 		}
