@@ -10,19 +10,19 @@ public class RingRayAutoDestory : MonoBehaviour
 		GetComponent<MeshRenderer>().material.SetFloat("Transparent", 1f);
 	}
 	float localtime;
-	float localtime2;
-	int i;
+	float fadeTime;
+	int fadeStep;
 	// Update is called once per frame
 	void Update()
 	{
 		localtime += Time.deltaTime;
 
-		localtime2 += Time.deltaTime;
-		if (localtime2 > 0.05f - Time.deltaTime)
+		fadeTime += Time.deltaTime;
+		if (fadeTime > 0.05f - Time.deltaTime)
 		{
-			localtime2 = 0;
-			i++;
-			GetComponent<MeshRenderer>().material.SetFloat("Transparent", 1f - i * 0.25f);
+			fadeTime = 0;
+			fadeStep++;
+			GetComponent<MeshRenderer>().material.SetFloat("Transparent", 1f - fadeStep * 0.25f);
 		}
 		// The ring removes itself once more than 0.4 seconds of frame time have passed.
 		if (localtime > 0.4f)

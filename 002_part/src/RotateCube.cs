@@ -21,15 +21,15 @@ public class RotateCube : MonoBehaviour
 		// 1 turns the cube -90 degrees about up, -1 turns it 90, and any other value does nothing.
 		if (direction == 1)
 		{
-			StartCoroutine(RotateAroud(Vector3.up, 0.5f, -90));
+			StartCoroutine(RotateAround(Vector3.up, 0.5f, -90));
 		}
 		else if (direction == -1)
 		{
-			StartCoroutine(RotateAroud(Vector3.up, 0.5f, 90));
+			StartCoroutine(RotateAround(Vector3.up, 0.5f, 90));
 		}
 	}
 
-	IEnumerator RotateAroud(Vector3 axis, float duration, float angle)
+	IEnumerator RotateAround(Vector3 axis, float duration, float angle)
 	{
 		canRotate = false;
 		float timer = 0f;

@@ -16,9 +16,9 @@ public class SwipeListener : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        m_VRInput.OnSwipe += OnSwip;
+        m_VRInput.OnSwipe += OnSwipe;
     }
-    void OnSwip(VRInput.SwipeDirection swipeDirection)
+    void OnSwipe(VRInput.SwipeDirection swipeDirection)
     {
         switch (swipeDirection)
         {
@@ -34,7 +34,7 @@ public class SwipeListener : MonoBehaviour
 
     void OnDisable()
     {
-        m_VRInput.OnSwipe -= OnSwip;
+        m_VRInput.OnSwipe -= OnSwipe;
     }
     // Use this for initialization
     void Start()
