@@ -9,7 +9,7 @@ public static class BlockDict
     private static string[] blocknames ={  "A1","B1","B2","C1","C2","D1","D2","E1","E2","E3","E4","F1","F2","F3","F4","G1","G2"   };
 
     //概率表
-    private static Dictionary<int, int[]> perhaps = new Dictionary<int, int[]>( ){
+    private static Dictionary<int, int[]> weightTables = new Dictionary<int, int[]>( ){
         { 1,new int[]{100,160,160,100,100,60,60,200,200,200,200,100,100,100,100,40,70} }
     };
 
@@ -45,17 +45,13 @@ public static class BlockDict
 
         // Subtracting one maps the 1-based result of getRandomInt onto the 0-based blocknames
         // array.
-        string name = blocknames[randomIndex-1];
-
-        return name;
+        return blocknames[randomIndex-1];
 
     }
 
     public static string RandomName(int index)
     {
-        string name = blocknames[index];
-
-        return name;
+        return blocknames[index];
 
     }
 
@@ -65,20 +61,18 @@ public static class BlockDict
     /// </summary>
     public static string RandomNameWithLevel()
     {
-        int[] perhapsArray =null;
-        if (perhaps.ContainsKey(1))
+        int[] weights =null;
+        if (weightTables.ContainsKey(1))
         {
-            perhapsArray = perhaps[1];
+            weights = weightTables[1];
            
         }
 
         int randomIndex =
-            Tools.getRandomIntWithPerhapstable(perhapsArray);
+            Tools.getRandomIntWithWeightTable(weights);
 
         // The index from the weight table is used directly as a 0-based position into blocknames.
-        string name = blocknames[randomIndex];
-
-        return name;
+        return blocknames[randomIndex];
 
     }
 

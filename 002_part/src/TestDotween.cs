@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using DG.Tweening;
 public class TestDotween : MonoBehaviour
 {
@@ -12,8 +11,7 @@ public class TestDotween : MonoBehaviour
 	[ContextMenu("Restart")]
 	public void Restart()
 	{
-		List<DOTweenAnimation> animList = new List<DG.Tweening.DOTweenAnimation>(this.GetComponents<DOTweenAnimation>());
-		foreach (var anim in animList)
+		foreach (var anim in GetComponents<DOTweenAnimation>())
 		{
 			// Each animation on this object restarts from its own start.
 			anim.DORestart(false);
