@@ -203,7 +203,7 @@ public class DragBlockToFill : MonoBehaviour
                     target.transform.SetParent(hit.transform);
                     // The anchor offset is flipped in y and lifted 0.1 to sit on the face, and the
                     // 180° y rotation turns the shape to face the player.
-                    target.transform.localPosition = Vector3.zero + new Vector3(offset.x, -offset.y, 0.1f);
+                    target.transform.localPosition = new Vector3(offset.x, -offset.y, 0.1f);
                     target.transform.localScale = Vector3.one;
                     target.transform.localRotation = Quaternion.Euler(0.0f, 180.0f, 0.0f);
 
@@ -237,7 +237,6 @@ public class DragBlockToFill : MonoBehaviour
                     // follows the pointer at constant depth.
                     float length = (orignalworldPos - StartPosition).magnitude;
                     Ray followRay = new Ray(transform.position, transform.forward);
-                    followRay.origin = transform.position;
                     Vector3 pp = followRay.GetPoint(length);
                     
                     target.transform.SetParent(oParent.transform);

@@ -285,8 +285,8 @@ public static class GlobalParameter
     {
         // Needs objects tagged ScoreValue and HighestScore, each with a Text component, in the
         // loaded scene. Otherwise this throws NullReferenceException.
-        GameObject.FindGameObjectWithTag("ScoreValue").gameObject.GetComponent<Text>().text = string.Empty + score;
-        GameObject.FindGameObjectWithTag("HighestScore").gameObject.GetComponent<Text>().text = string.Empty + HighestScore;
+        GameObject.FindGameObjectWithTag("ScoreValue").GetComponent<Text>().text = string.Empty + score;
+        GameObject.FindGameObjectWithTag("HighestScore").GetComponent<Text>().text = string.Empty + HighestScore;
     }
 
     /// <summary>

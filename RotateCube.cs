@@ -42,14 +42,14 @@ public class RotateCube : MonoBehaviour
 			float pre = curve.Evaluate(timer / duration) * angle;
 			float cur = curve.Evaluate((timer + Time.deltaTime) / duration) * angle;
 			angleCorrector += cur - pre;
-			cube.transform.RotateAround(cube.transform.position, axis, cur - pre);
+			cube.RotateAround(cube.position, axis, cur - pre);
 			timer += Time.deltaTime;
 			yield return null;
 		}
 
 		// Turns the remainder so the total is exactly angle, for example -90, even if the frame
 		// steps overshoot or fall short.
-		cube.transform.RotateAround(cube.transform.position, axis, angle - angleCorrector);
+		cube.RotateAround(cube.position, axis, angle - angleCorrector);
 		canRotate = true;
 	}
 }
